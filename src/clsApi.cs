@@ -97,13 +97,14 @@ namespace ProjA
         }
 
         // Execute MySQL statement : ExecuteNonQuery
-        public int ExecuteNonQuery(string sql)
+        public int ExecuteNonQuery(string sql, params MySql.Data.MySqlClient.MySqlParameter[] parameters)
         {
             int mres = -1;
 
             MySql.Data.MySqlClient.MySqlConnection conn = OpenConnection();
 
             MySql.Data.MySqlClient.MySqlCommand mCmd = new MySql.Data.MySqlClient.MySqlCommand(sql, conn);
+            mCmd.Parameters.AddRange(parameters);
 
             // Execute the statement
             try
@@ -128,13 +129,14 @@ namespace ProjA
 
         // Execute MySQL statement : ExecuteNonQuery  to many row data
         // Execute by transaction
-        public int ExecuteQueryManyData(string sql, MySql.Data.MySqlClient.MySqlConnection connection)
+        public int ExecuteQueryManyData(string sql, MySql.Data.MySqlClient.MySqlConnection connection, params MySql.Data.MySqlClient.MySqlParameter[] parameters)
         {
             int mres = -1;
 
             // The caller owns the connection and any transaction on it; this method does not open,
             // close or commit it.
             MySql.Data.MySqlClient.MySqlCommand mCmd = new MySql.Data.MySqlClient.MySqlCommand(sql, connection);
+            mCmd.Parameters.AddRange(parameters);
 
             // Execute the statement
             try
@@ -209,12 +211,13 @@ namespace ProjA
 
         }
 
-        public System.Data.DataTable GetTable(string strSQL)
+        public System.Data.DataTable GetTable(string strSQL, params MySql.Data.MySqlClient.MySqlParameter[] parameters)
         {
 
             // This connection is opened but never closed or disposed here, so each call leaves one
             // open connection behind.
             MySql.Data.MySqlClient.MySqlDataAdapter myData = new MySql.Data.MySqlClient.MySqlDataAdapter(strSQL, OpenConnection());
+            myData.SelectCommand.Parameters.AddRange(parameters);
             System.Data.DataTable table = new System.Data.DataTable();
 
             try
