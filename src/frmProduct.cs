@@ -92,9 +92,10 @@ namespace ProjA
                 return;
             }
             DataRowView row = (DataRowView)grdProduct.Rows[e.RowIndex].DataBoundItem;
+            string[] names = COLUMNS.Split(',');
             for (int i = 0; i < 7; i++)
             {
-                fields[i].Text = row[COLUMNS.Split(',')[i]].ToString();
+                fields[i].Text = row[names[i]].ToString();
             }
             dtpStartDate.Value = row["StartDate"] as DateTime? ?? DateTime.Today;
             dtpEndDate.Value = row["EndDate"] as DateTime? ?? DateTime.Today;
