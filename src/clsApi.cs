@@ -78,9 +78,9 @@ namespace ProjA
                         break;
                 }
                 MessageBox.Show(ex.Message, "", MessageBoxButtons.OK);
-                // Exit code 0 ends the whole process, so callers never receive a connection that
-                // failed to open.
-                Environment.Exit(0);
+                // Exit code 1 ends the whole process as failed, so callers never receive a connection
+                // that failed to open.
+                Environment.Exit(1);
             }
             return conn;
         }
@@ -155,26 +155,28 @@ namespace ProjA
         {
 
             MySql.Data.MySqlClient.MySqlConnection connection = OpenConnection();
-            MySql.Data.MySqlClient.MySqlCommand cmdSelect = new MySql.Data.MySqlClient.MySqlCommand(sql, connection);
-            // The statement runs once here and again inside Fill below, so anything besides a
-            // plain SELECT takes effect twice.
-            cmdSelect.ExecuteNonQuery();
+            try
+            {
+                MySql.Data.MySqlClient.MySqlCommand cmdSelect = new MySql.Data.MySqlClient.MySqlCommand(sql, connection);
+                // The statement runs once here and again inside Fill below, so anything besides a
+                // plain SELECT takes effect twice.
+                cmdSelect.ExecuteNonQuery();
 
-            MySql.Data.MySqlClient.MySqlDataAdapter da = new MySql.Data.MySqlClient.MySqlDataAdapter(cmdSelect);
-            System.Data.DataTable dt = new System.Data.DataTable();
+                MySql.Data.MySqlClient.MySqlDataAdapter da = new MySql.Data.MySqlClient.MySqlDataAdapter(cmdSelect);
+                System.Data.DataTable dt = new System.Data.DataTable();
 
-            dt.Clear();
-
-
-            da.Fill(dt);
-            da.Dispose();
-            connection.Close();
-            connection.Dispose();
+                dt.Clear();
 
 
-            return dt;
-
-
+                da.Fill(dt);
+                da.Dispose();
+                return dt;
+            }
+            finally
+            {
+                connection.Close();
+                connection.Dispose();
+            }
         }
 
         // Get dataSet
@@ -187,10 +189,16 @@ namespace ProjA
 
             dt.Clear();
 
-            da.Fill(dt);
-            da.Dispose();
-            connection.Close();
-            connection.Dispose();
+            try
+            {
+                da.Fill(dt);
+                da.Dispose();
+            }
+            finally
+            {
+                connection.Close();
+                connection.Dispose();
+            }
 
 
             return dt;
@@ -214,8 +222,6 @@ namespace ProjA
         public System.Data.DataTable GetTable(string strSQL, params MySql.Data.MySqlClient.MySqlParameter[] parameters)
         {
 
-            // This connection is opened but never closed or disposed here, so each call leaves one
-            // open connection behind.
             MySql.Data.MySqlClient.MySqlDataAdapter myData = new MySql.Data.MySqlClient.MySqlDataAdapter(strSQL, OpenConnection());
             myData.SelectCommand.Parameters.AddRange(parameters);
             System.Data.DataTable table = new System.Data.DataTable();
@@ -230,6 +236,7 @@ namespace ProjA
                 // returned rather than an exception.
                 basMain.ServerModel.Error = ex.Message;
             }
+            CloseConnection(myData.SelectCommand.Connection);
             return table;
         }
 

@@ -36,6 +36,11 @@ namespace ProjA.Tests
         {
             Assert.Equal("30", clsApi.pstrTimeOut);
             Assert.Equal("proja", basMain.Database.GetTable("SELECT DATABASE()").Rows[0][0]);
+            // Queries give their connection back, so repeating one opens no new one
+            Func<object> threads = () => basMain.Database.GetTable("SHOW STATUS LIKE 'Threads_connected'").Rows[0][1];
+            object before = threads();
+            for (int i = 0; i < 20; i++) threads();
+            Assert.Equal(before, threads());
         }
 
         [Fact]
