@@ -17,7 +17,7 @@ namespace ProjA
         public static string pstrTimeOut = "";
         public static string pstrProcessFile = "";
         public static string pstrBackupFile = "";
-        public static string pstrTypReprot = "";
+        public static string pstrTypeReport = "";
         public const string MESSAGE_ERROR = "Could not execute this statement in the table";
         public static int intRet;
         public const string MESSAGE_FORMAT = "Giá trị đang nhập không phải số.";
@@ -35,9 +35,9 @@ namespace ProjA
         public  static string strProductNmLang          = "Tên sản phẩm";
         public  static string strProductDescriptionLang = "Mô tả";
         public  static string strProductInitLang         = "Đơn Giá";
-        public  static string strProductReserveLang      = "VAT";
-        public  static string strProductBuyPriceLang     = "Giá Bán";
-        public  static string strProductQuanlityLang     = "Số lượng";
+        public  static string strProductVATLang          = "VAT";
+        public  static string strProductSellPriceLang    = "Giá Bán";
+        public  static string strProductQuantityLang     = "Số lượng";
         public  static string strProductStartDateLang    = "Ngày bắt đầu";
         public  static string strProductEndDateLang      = "Ngày kết thúc";
         public  static string strProductDepartLang       = "Kho lưu";

@@ -16,7 +16,7 @@ namespace ProjA
         DataGridView grdProduct;
         Control[] fields;
         string[] labels = { clsApi.strProductIdLang, clsApi.strProductNmLang, clsApi.strProductDescriptionLang, clsApi.strProductInitLang,
-            clsApi.strProductReserveLang, clsApi.strProductBuyPriceLang, clsApi.strProductQuanlityLang, clsApi.strProductStartDateLang,
+            clsApi.strProductVATLang, clsApi.strProductSellPriceLang, clsApi.strProductQuantityLang, clsApi.strProductStartDateLang,
             clsApi.strProductEndDateLang, clsApi.strProductDepartLang, clsApi.strProductSupplierLang };
         // The grid's columns, in the order of the fields and labels
         const string COLUMNS = "ProductId,ProductName,Description,UnitPrice,VAT,SellPrice,Quantity,StartDate,EndDate,DepartmentName,SupplierName";

@@ -16,7 +16,7 @@ namespace ProjA
             basMain.Controls.AddField(this, "Đến ngày", dtpTo, 10, 38);
             basMain.Controls.AddButton(this, "Xem", 110, 70, (o, e) =>
             {
-                clsApi.pstrTypReprot = Text;
+                clsApi.pstrTypeReport = Text;
                 ShowReport();
             });
         }
@@ -24,7 +24,7 @@ namespace ProjA
         protected virtual void ShowReport()
         {
             basMain.frmReportViewer.ShowReport(basMain.SellService.GetReport(dtpFrom.Value, dtpTo.Value), "SellDate,ProductId,ProductName,Quantity,Price,Amount",
-                "Ngày bán", clsApi.strProductIdLang, clsApi.strProductNmLang, clsApi.strProductQuanlityLang, clsApi.strProductBuyPriceLang, "Thành tiền");
+                "Ngày bán", clsApi.strProductIdLang, clsApi.strProductNmLang, clsApi.strProductQuantityLang, clsApi.strProductSellPriceLang, "Thành tiền");
         }
     }
 }

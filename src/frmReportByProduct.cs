@@ -11,7 +11,7 @@ namespace ProjA
         protected override void ShowReport()
         {
             basMain.frmReportViewer.ShowReport(basMain.SellService.GetReportByProduct(dtpFrom.Value, dtpTo.Value), "ProductId,ProductName,Quantity,Amount",
-                clsApi.strProductIdLang, clsApi.strProductNmLang, clsApi.strProductQuanlityLang, "Thành tiền");
+                clsApi.strProductIdLang, clsApi.strProductNmLang, clsApi.strProductQuantityLang, "Thành tiền");
         }
     }
 }

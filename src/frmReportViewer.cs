@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace ProjA
 {
-    // Shows the rows of a report under its name, clsApi.pstrTypReprot.
+    // Shows the rows of a report under its name, clsApi.pstrTypeReport.
     internal class frmReportViewer : Form
     {
         DataGridView grdReport;
@@ -17,7 +17,7 @@ namespace ProjA
 
         public void ShowReport(DataTable dt, string strColumns, params string[] headers)
         {
-            Text = clsApi.pstrTypReprot;
+            Text = clsApi.pstrTypeReport;
             Show();
             grdReport.DataSource = dt;
             basMain.Controls.SetColumns(grdReport, strColumns, headers);

@@ -16,9 +16,9 @@ namespace ProjA
             Width = 320;
             Height = 200;
             basMain.Controls.AddField(this, clsApi.strProductNmLang, cboProduct, 10, 10);
-            basMain.Controls.AddField(this, clsApi.strProductBuyPriceLang, lblPrice, 10, 38);
+            basMain.Controls.AddField(this, clsApi.strProductSellPriceLang, lblPrice, 10, 38);
             basMain.Controls.AddField(this, "Tồn kho", lblStock, 10, 66);
-            basMain.Controls.AddField(this, clsApi.strProductQuanlityLang, txtQuantity, 10, 94);
+            basMain.Controls.AddField(this, clsApi.strProductQuantityLang, txtQuantity, 10, 94);
             basMain.Controls.AddButton(this, "Bán", 110, 125, (o, e) =>
             {
                 decimal quantity;
