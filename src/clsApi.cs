@@ -185,13 +185,13 @@ namespace ProjA
             MySql.Data.MySqlClient.MySqlConnection connection = OpenConnection();
 
             MySql.Data.MySqlClient.MySqlDataAdapter da = new MySql.Data.MySqlClient.MySqlDataAdapter(sql, connection);
-            System.Data.DataSet dt = new System.Data.DataSet();
+            System.Data.DataSet ds = new System.Data.DataSet();
 
-            dt.Clear();
+            ds.Clear();
 
             try
             {
-                da.Fill(dt);
+                da.Fill(ds);
                 da.Dispose();
             }
             finally
@@ -201,7 +201,7 @@ namespace ProjA
             }
 
 
-            return dt;
+            return ds;
         }
 
         /// <summary>
