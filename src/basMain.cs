@@ -165,7 +165,7 @@ namespace ProjA
 
         /// <summary>
         /// One connection object is shared by every caller. It is created without a connection
-        /// string, so that has to be set, presumably from ServerModel, before it is opened.
+        /// string, so ServerModel.GetFileConfig has to set that before it is opened.
         /// </summary>
         public static MySqlConnection MyConnection
         {

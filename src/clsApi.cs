@@ -44,7 +44,7 @@ namespace ProjA
         public  static string strProductSupplierLang     = "Nhà cung cấp";
 
         /// <summary>
-        /// The labels at 33 and 41 share the same text, so two columns may show the same heading.
+        /// strProductSingleUnitPriceLang has the same text as strProductSellPriceLang.
         /// </summary>
         public  static string strProductUnitPriceMultipleLang = "Giá Sỉ";
         public  static string strProductSingleUnitPriceLang   = "Giá Bán";
